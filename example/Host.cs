@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>The typed commands, as a player and the engine's input would give them.</summary>
+public static partial class Host {
+	public static void Boot() {
+		Engine.levels[0] = BuildBoot;
+		Engine.levels[1] = delegate { };
+		Engine.Start(0);
+	}
+
+	public static void Do(string line) {
+		string[] words = line.Trim().Split(' ', 2);
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		switch(words[0]) {
+			case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+			case "list": List(); break;
+			case "show": Shown(arg, Show); break;
+			case "": break;
+			default: Console.WriteLine("unknown command: " + words[0]); break;
+		}
+	}
+
+	/// <summary>Runs the command on the shown object of that name, or says that there is none.</summary>
+	static void Shown(string name, Action<GameObject> command) {
+		GameObject g = GameObject.Find(name);
+		if(g == null) Console.WriteLine("no shown object " + name);
+		else command(g);
+	}
+
+	static void List() {
+		Console.WriteLine("level " + Application.loadedLevel + ", time " + Text(Time.realtimeSinceStartup) + ", time scale " + Text(Time.timeScale) + ", gravity " + Physics.gravity);
+		foreach(GameObject g in GameObject.all) if(g.transform.parent == null) List(g.transform, "  ");
+	}
+
+	static void List(Transform t, string indent) {
+		if(!t.gameObject.activeSelf) return;
+		TextMesh text = t.GetComponent<TextMesh>();
+		Console.WriteLine(indent + t.gameObject.name + (text != null ? ": " + text.text : ""));
+		for(int i = 0; i < t.childCount; i++) List(t.GetChild(i), indent + "  ");
+	}
+
+	static void Show(GameObject g) {
+		Transform t = g.transform;
+		Console.WriteLine(g.name + " active, position " + t.position + ", rotation " + t.localEulerAngles + ", scale " + t.localScale);
+		foreach(Component c in g.components) {
+			if(c is Transform) continue;
+			List<string> parts = new List<string>();
+			foreach(FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) if(f.Name != "name") parts.Add(f.Name + "=" + Text(f.GetValue(c)));
+			foreach(PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) parts.Add(p.Name + "=" + Text(p.GetValue(c)));
+			Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", parts));
+		}
+	}
+
+	static string Text(object value) {
+		if(value == null) return "null";
+		if(value is float) return ((float)value).ToString("0.###", CultureInfo.InvariantCulture);
+		if(value is string) return "\"" + value + "\"";
+		if(value is Component) return ((Component)value).gameObject.name;
+		if(value is Material) return Text(((Material)value).textures);
+		if(value is Mesh) return Text(((Mesh)value).uv);
+		if(value is UnityEngine.Object) return ((UnityEngine.Object)value).name;
+		List<string> items = new List<string>();
+		if(value is IDictionary) foreach(DictionaryEntry e in (IDictionary)value) items.Add(e.Key + ": " + Text(e.Value));
+		else if(value is IEnumerable) foreach(object o in (IEnumerable)value) items.Add(Text(o));
+		else return value.ToString();
+		return "[" + string.Join(", ", items) + "]";
+	}
+}
