@@ -9,7 +9,9 @@ using UnityEngine;
 public static partial class Host {
 	public static void Boot() {
 		Engine.levels[0] = BuildBoot;
-		Engine.levels[1] = delegate { };
+		Engine.levels[1] = BuildMenu;
+		Engine.levels[2] = delegate { };
+		pressed = null;
 		Engine.Start(0);
 	}
 
@@ -20,9 +22,39 @@ public static partial class Host {
 			case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 			case "list": List(); break;
 			case "show": Shown(arg, Show); break;
+			case "press": Shown(arg, Press); break;
+			case "click": Shown(arg, Press); Release(); break;
+			case "release": Release(); break;
+			case "drag":
+				if(pressed == null) Console.WriteLine("nothing pressed");
+				else if(over) pressed.SendMessage("OnMouseExit");
+				over = false;
+				break;
 			case "": break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
+	}
+
+	static GameObject pressed;
+	static bool over;
+
+	/// <summary>The pointer enters the object and mouse button 0 goes down on it.</summary>
+	static void Press(GameObject g) {
+		pressed = g;
+		over = true;
+		Input.mouseButton = true;
+		g.SendMessage("OnMouseEnter");
+		g.SendMessage("OnMouseDown");
+	}
+
+	/// <summary>The button goes up: mouse up on the pressed object, up-as-button if still over it.</summary>
+	static void Release() {
+		Input.mouseButton = false;
+		GameObject g = pressed;
+		pressed = null;
+		if(g == null) return;
+		g.SendMessage("OnMouseUp");
+		if(over) g.SendMessage("OnMouseUpAsButton");
 	}
 
 	/// <summary>Runs the command on the shown object of that name, or says that there is none.</summary>
@@ -61,7 +93,7 @@ public static partial class Host {
 		if(value is float) return ((float)value).ToString("0.###", CultureInfo.InvariantCulture);
 		if(value is string) return "\"" + value + "\"";
 		if(value is Component) return ((Component)value).gameObject.name;
-		if(value is Material) return Text(((Material)value).textures);
+		if(value is Material) return ((Material)value).name + Text(((Material)value).textures);
 		if(value is Mesh) return Text(((Mesh)value).uv);
 		if(value is UnityEngine.Object) return ((UnityEngine.Object)value).name;
 		List<string> items = new List<string>();

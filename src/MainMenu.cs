@@ -81,6 +81,7 @@ public class MainMenu : MonoBehaviour {
 			// Wraps the spinner angle to 0..358, so with steps of 3 it reads 357 then 1, not 360.
 			tempRot=tempRot%359;
 			btnLoading.transform.GetChild(0).localEulerAngles= new Vector3(0,0,tempRot);
+			SetLoading();
 		}
 	}
 	/// <summary>

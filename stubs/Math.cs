@@ -63,6 +63,10 @@ namespace UnityEngine {
 			this.z = z;
 			this.w = w;
 		}
+
+		public override string ToString() {
+			return "(" + Mathf.Text(x) + ", " + Mathf.Text(y) + ", " + Mathf.Text(z) + ", " + Mathf.Text(w) + ")";
+		}
 	}
 
 	public struct Quaternion {
