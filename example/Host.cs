@@ -10,7 +10,15 @@ public static partial class Host {
 	public static void Boot() {
 		Engine.levels[0] = BuildBoot;
 		Engine.levels[1] = BuildMenu;
-		Engine.levels[2] = delegate { };
+		Engine.levels[2] = BuildStage;
+		for(int i = 0; i < 3; i++) {
+			GameObject model = new GameObject("hero" + i);
+			model.AddComponent<Animator>();
+			model.AddComponent<AddForce>().extraForce = 2500;
+			Resources.Add("PREFABS/hero" + i, model);
+		}
+		Resources.Add("SOUNDS/jump", new AudioClip { name = "jump" });
+		Resources.Add("SOUNDS/crash", new AudioClip { name = "crash" });
 		pressed = null;
 		Engine.Start(0);
 	}
@@ -31,7 +39,30 @@ public static partial class Host {
 				over = false;
 				break;
 			case "": break;
-			default: Console.WriteLine("unknown command: " + words[0]); break;
+			default: Ride(words[0], arg); break;
+		}
+	}
+
+	/// <summary>The commands on the rider: tilt, the Jump button, contacts and animation events.</summary>
+	static void Ride(string command, string arg) {
+		GameObject rider = GameObject.FindWithTag("Player");
+		if(rider == null) {
+			Console.WriteLine("no rider for " + command);
+			return;
+		}
+		Rigidbody body = rider.rigidbody;
+		switch(command) {
+			case "tilt": Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0); break;
+			case "jump":
+				Input.down.Add("Jump");
+				Engine.Frame();
+				break;
+			case "land": Shown(arg, g => body.Land(g.GetComponent<Collider>())); break;
+			case "fly": if(body.contact != null) body.Leave(); break;
+			case "hit": Shown(arg, g => Physics.Contact("OnCollisionEnter", body.collider, g.GetComponent<Collider>())); break;
+			case "pass": Shown(arg, g => Physics.Trigger(body.collider, g.GetComponent<Collider>())); break;
+			case "event": HeroAnimationController.instance.hero.SendMessage(arg); break;
+			default: Console.WriteLine("unknown command: " + command); break;
 		}
 	}
 
