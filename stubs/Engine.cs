@@ -59,7 +59,7 @@ namespace UnityEngine {
 
 		/// <summary>One frame of 1/targetFrameRate s: fixed steps, Update, coroutines, a pending load.</summary>
 		public static void Frame() {
-			double dt = 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+			double dt = 1.0 / FrameRate();
 			Time.frameCount++;
 			realTime += dt;
 			time += dt * Time.timeScale;
@@ -86,8 +86,11 @@ namespace UnityEngine {
 
 		/// <summary>Runs frames for that many seconds of game time, or until the game quits.</summary>
 		public static void Run(float seconds) {
-			int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
-			for(int n = (int)Math.Round(seconds * fps); n > 0 && !quit; n--) Frame();
+			for(int n = (int)Math.Round(seconds * FrameRate()); n > 0 && !quit; n--) Frame();
+		}
+
+		static int FrameRate() {
+			return Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
 		}
 
 		static List<MonoBehaviour> Scripts() {
