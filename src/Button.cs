@@ -36,6 +36,7 @@ public class Button : MonoBehaviour {
 	}
 	
 	void OnMouseDown() {
+		exit = false;
 		material.SetTexture("_MainTex", buttonContainers[2]);
 		symbol.localScale = new Vector3(0.98f, 0.98f, 1f);
 	}

@@ -60,6 +60,7 @@ public class HeroAnimationController : MonoBehaviour {
 	/// when "GO" is shown.
 	/// </summary>
 	public System.Collections.IEnumerator StartCountdown() {
+		countdown = 3;
 		ingamegui.countdownText.gameObject.SetActive(false);
 		yield return new WaitForSeconds(1);
 		ingamegui.countdownText.gameObject.SetActive(true);
