@@ -38,7 +38,7 @@ public class StageTests {
 
 	[Fact]
 	public void CountdownShowsThreeTwoOneGoAndHoldsTheSteering() {
-		Stage(0, "tilt 0.5", "wait 1.1");
+		Stage(0, "wait 1.1", "tilt 0.5");
 		TextMesh text = Game.Get<TextMesh>("countdown");
 		Assert.Equal("3", text.text);
 		Assert.Equal(Color.red, text.color);
