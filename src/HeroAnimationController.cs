@@ -59,7 +59,7 @@ public class HeroAnimationController : MonoBehaviour {
 	/// Steering stays zeroed while countdown is above 0; it reaches 0 after about four seconds,
 	/// when "GO" is shown.
 	/// </summary>
-	public System.Collections.IEnumerator StartCountdown() {
+	public IEnumerator StartCountdown() {
 		countdown = 3;
 		ingamegui.countdownText.gameObject.SetActive(false);
 		yield return new WaitForSeconds(1);
@@ -135,7 +135,7 @@ public class HeroAnimationController : MonoBehaviour {
 	}
 
 	private void getInput() {
-		if(health.isDead || countdown>0  || countdown>0) {
+		if(health.isDead || countdown>0) {
 			h = v = 0;
 		} else {
 			// Only x tilt is read; v keeps whatever was set before.
@@ -180,7 +180,7 @@ public class HeroAnimationController : MonoBehaviour {
 	/// <summary>
 	/// jumped stays true for 2 seconds, and ramps hit in that window score the higher amount.
 	/// </summary>
-	private System.Collections.IEnumerator resetJump () {
+	private IEnumerator resetJump () {
 		yield return new WaitForSeconds(2);
 		jumped = false;
 	}
