@@ -182,13 +182,12 @@ public class MainMenu : MonoBehaviour {
 		btnQuit.gameObject.SetActive (currentPage == Page.Main);
 	}
 
-	public void ChangeStageSelect (bool isLeft)
+	public void ChangeStageSelect (bool isRight)
 	{
 		for (int i = 0; i < stages.Count; i++) {
 			stages [i].SetActive (false);
 		}
-		// Despite the name, isLeft true moves the index forward.
-		selectedStageIndex += (isLeft ? 1 : -1);
+		selectedStageIndex += (isRight ? 1 : -1);
 		if (selectedStageIndex < 0) {
 			// The wrap bounds are a fixed 0..4, not stages.Count, so stages and stageNames need at
 			// least five entries.
@@ -200,15 +199,15 @@ public class MainMenu : MonoBehaviour {
 		stages [selectedStageIndex].SetActive (true);
 	}
 
-	public void ChangeCharacterSelect (bool isLeft)
+	public void ChangeCharacterSelect (bool isRight)
 	{
 		for (int i = 0; i < heros.Count; i++) {
 			heros [i].SetActive (false);
 		}
 		
 		
-		// As with stages, isLeft true moves forward; wrapping here follows heros.Count.
-		selectedHeroIndex += (isLeft ? 1 : -1);
+		// Unlike stages, wrapping here follows heros.Count.
+		selectedHeroIndex += (isRight ? 1 : -1);
 		if (selectedHeroIndex < 0) {
 			selectedHeroIndex = heros.Count - 1;
 		} else if (selectedHeroIndex > (heros.Count - 1)) {
