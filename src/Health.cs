@@ -26,7 +26,7 @@ public class Health : MonoBehaviour {
 		}
 		else{
 			bar.gameObject.SetActive(true);
-			float totalX = (float)total/100.0f;
+			float totalX = total/100.0f;
 			bar.localScale = new Vector3(totalX * 5 ,2 , 1);
 		}
 	}
