@@ -29,7 +29,7 @@ public class CameraScript : MonoBehaviour {
         // if we don't have rotation smoothing enabled
         else {
             // just point the camera at the target, handy when the camera is a child of the target,
-            // but it lets foliage and other small this.gameObject bobble about if they're too close to the ends of the screen!
+            // but it lets foliage and other small objects bobble about if they're too close to the ends of the screen!
             transform.LookAt(target, target.up);
         }
     }
